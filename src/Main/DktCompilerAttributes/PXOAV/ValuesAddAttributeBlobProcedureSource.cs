@@ -111,11 +111,11 @@ namespace Artech.TemplateEngine
 			XmlNode elementXml = instanceXml.SelectSingleNode(Element.InternalPath);
 			DktOAVParameters oavParameters = new DktOAVParameters(pxoavPatternInstance, elementXml);
 
-			string resultVarPrefix = pxoavPatternInstance.Values.AttributesPrefix;
-			string queryParmVarPrefix = GlobalOAVConfig.Config.Suffix("ValuesWORIAttributes", resultVarPrefix);
+			string attributesPrefix = pxoavPatternInstance.Values.AttributesPrefix;
+			string woriAttributesPrefix = GlobalOAVConfig.Config.Suffix("ValuesWORIAttributes", attributesPrefix);
 
-			string pDefinitionId = GlobalOAVConfig.Config.Suffix("ValuesWORIId", queryParmVarPrefix);
-			string pBlobAttribute = GlobalOAVConfig.Config.Suffix("ValuesWORIBlob", queryParmVarPrefix);
+			string pDefinitionId = GlobalOAVConfig.Config.Suffix("ValuesWORIId", woriAttributesPrefix);
+			string pBlobAttribute = GlobalOAVConfig.Config.Suffix("ValuesWORIBlob", woriAttributesPrefix);
 			Transaction parentTransaction = pxoavPatternInstance.Values.ParentTransaction;
 
 			base.Write(writer, "<Part type=\"");
@@ -132,7 +132,7 @@ namespace Artech.TemplateEngine
 			string oavAttributeId = GlobalOAVConfig.Config.SystemAttribute("OAVAttributeId");
 			if (pxoavPatternInstance.AttributeReferenceAsSubtype)
 			{
-				string subtypeAttributeId = GlobalOAVConfig.Config.SystemSubtypeAttribute("OAVAttributeId", queryParmVarPrefix);
+				string subtypeAttributeId = GlobalOAVConfig.Config.SystemSubtypeAttribute("OAVAttributeId", woriAttributesPrefix);
 				base.Write(writer, "\t" + subtypeAttributeId + " = &" + oavAttributeId + "\r\n");
 			}
 			else
@@ -144,8 +144,8 @@ namespace Artech.TemplateEngine
 
 			foreach (AttributeElement keyAttribute in oavParameters.KeyAttributes)
 			{
-				string keyAttributeVar = queryParmVarPrefix + keyAttribute.NameName;
-				base.Write(writer, "\t" + keyAttributeVar + " = &" + keyAttribute.NameName + "\r\n");
+				string woriKeyAttribute = woriAttributesPrefix + keyAttribute.NameName;
+				base.Write(writer, "\t" + woriKeyAttribute + " = &" + keyAttribute.NameName + "\r\n");
 			}
 
 			base.Write(writer, "EndNew]]>\r\n\t</Source>\r\n</Part>\r\n\r\n\r\n");
